@@ -147,7 +147,7 @@ namespace QuataDor {
         // calculate the additional scaling data for a TOT type
         // It only applies to the ISE, pH, oC and AUXmV.
         private void doTOTScales() {
-            int[] tempArray = new int[3];
+            int[] tempArray;
             double scale;
 
             // pH
